@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+public class PAGE3 : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		StartCoroutine (Waitnaja ());
+	}
+
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+	IEnumerator Waitnaja ()
+	{
+		yield return new WaitForSeconds(5);
+		Application.LoadLevel ("AR_FINAL");
+	}
+}
