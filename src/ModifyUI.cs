@@ -89,7 +89,7 @@ public class ModifyUI : MonoBehaviour {
 				isLock = GUI.Toggle (new Rect (sizeScale / 5.0f + (sizeScale + sizeScale / 5.0f) * 2, sizeScale / 5.0f, sizeScale, sizeScale), isLock, string.Empty, btn_lock);
 
 				// Panel
-				if (GUI.RepeatButton (new Rect (sizeScale / 5.0f + (sizeScale + sizeScale / 5.0f) * 4, sizeScale / 5.0f, sizeScale, sizeScale), string.Empty, btn_panelOpen)) {
+				if (GUI.RepeatButton (new Rect (sizeScale / 5.0f + (sizeScale + sizeScale / 5.0f) * 4, sizeScale / 5.0f, sizeScale, sizeScale), string.Empty, btn_panelClose)) {
 						audio.PlayOneShot (soundButton);
 						if (isPanel == true) {
 								isPanel = false;
@@ -185,6 +185,9 @@ public class ModifyUI : MonoBehaviour {
 		// obj may be null here when nothing was in standby.
 		DestroyImmediate (obj);
 		obj = null;
+		if (tmp_obj != null) {
+			tmp_obj.SetActive(true);
+		}
 		tmp_obj = null;
 		prefab = null;
 		camera.SetActive (false);

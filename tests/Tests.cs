@@ -125,6 +125,7 @@ public class Jobs {
 	public void CloseClearsOnlyInStandby () {
 		Assert.Contains ("model=cube", Run ("AR", "found cube", close));
 		Assert.Contains ("standby=False camera=2000 off content=True model= ", Standby ("tap 100 30", close));
+		Assert.NotNull (GameObject.Find ("cube"));
 		Assert.Null (GameObject.Find ("cube(Clone)"));
 	}
 }
