@@ -5,7 +5,7 @@ public class PAGE3 : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine (Waitnaja ());
+		StartCoroutine (Waitforseconds ());
 	}
 
 	// Update is called once per frame
@@ -13,7 +13,7 @@ public class PAGE3 : MonoBehaviour {
 
 	}
 
-	IEnumerator Waitnaja ()
+	IEnumerator Waitforseconds ()
 	{
 		yield return new WaitForSeconds(5);
 		Application.LoadLevel ("AR_FINAL");
