@@ -191,8 +191,8 @@ public class ModifyUI : MonoBehaviour {
 		tmp_obj = null;
 		prefab = null;
 		camera.SetActive (false);
-		// Resets to y 2000, equal to limitZoomOut, so zoom starts fully out.
-		camera.transform.position = new Vector3 (0, 2000, 450);
+		// Resets to limitZoomOut, so zoom starts fully out.
+		camera.transform.position = new Vector3 (0, limitZoomOut, 450);
 		Camera.main.cullingMask |= 1 << LayerMask.NameToLayer("Content");
 	}
 }
